@@ -29,6 +29,7 @@ namespace InfinityDownloader
 			InitializeComponent();
 			Text = VERSION;
 			ObjectRepository.MainForm  = this;
+			dgvToDownload.ColumnAdded += dgvMods_ColumnAdded;
 			numMaxParalleleDownload.Value = ConfigIni.Inst.DefaultSimultaneousDownload;
 			LoadLinkRepository("./Links/");
 			LoadIcons("./Links/");
@@ -139,6 +140,7 @@ namespace InfinityDownloader
 				category.Grid.RowTemplate.Height                = 18;
 				category.Grid.SelectionMode                     = DataGridViewSelectionMode.FullRowSelect;
 				category.Grid.CellDoubleClick                  += dgvTemplate_CellDoubleClick;
+				category.Grid.ColumnAdded                      += dgvMods_ColumnAdded;
 				category.Grid.Size                              = new Size(1007, 229);
 				AssignDataSource(category.Grid, category.Mods);
 				category.Grid.Columns["ModName"].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
@@ -586,6 +588,13 @@ namespace InfinityDownloader
 		{
 			var row = (sender as DataGridView).Rows[e.RowIndex];
 			(row.DataBoundItem as ModBlock).Row = row;
+		}
+
+		private void dgvMods_ColumnAdded(object sender, DataGridViewColumnEventArgs e)
+		{
+			var caption = e.Column.HeaderText;
+			if (!String.IsNullOrEmpty(e.Column.DataPropertyName)) e.Column.Name = e.Column.DataPropertyName;
+			e.Column.HeaderText = caption;
 		}
 
 		private void btnCancelSelectedDownload_Click(object sender, EventArgs e)

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using InfinityDownloader;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace InfinityDownloader.Tests {
+	// The folder the program runs in: Config.ini and Links/, as at start.
+	static class Workspace {
+		public static readonly string Dir = Path.Combine(Path.GetTempPath(), "idl-tests-" + Guid.NewGuid().ToString("N"));
+
+		static Workspace() {
+			Directory.CreateDirectory(Path.Combine(Dir, "Links"));
+			Directory.CreateDirectory(Path.Combine(Dir, "download"));
+			File.WriteAllText(Path.Combine(Dir, "Config.ini"), "Default Destination Folder=./download/\nDefault Custom File=custom.txt\n#Simultaneous downloads=2\n");
+			File.WriteAllText(Path.Combine(Dir, "Links", "Mods.txt"), "// ModName|Link|Description\nModA|http://a/a.zip|First\n\nModB|http://b/b.zip|Second\n/ comment\nModC|http://c/c.zip|Third\n");
+			File.WriteAllText(Path.Combine(Dir, "Links", "Tools.txt"), "Tool1|http://t/1.zip|x\n");
+			File.WriteAllText(Path.Combine(Dir, "Links", "_Skipped.txt"), "Hidden|http://h/h.zip|x\n");
+			using (var bmp = new System.Drawing.Bitmap(16, 16))
+			using (var ico = System.Drawing.Icon.FromHandle(bmp.GetHicon()))
+			using (var fs = File.Create(Path.Combine(Dir, "Links", "Tools.ico"))) {
+				ico.Save(fs);
+			}
+			Environment.CurrentDirectory = Dir;
+		}
+
+		public static MainFrm NewForm() {
+			Environment.CurrentDirectory = Dir;
+			var frm = new MainFrm();
+			frm.Show();
+			Application.DoEvents();
+			return frm;
+		}
+
+		public static T Get<T>(object o, string name) {
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		public static object Call(object o, string name, params object[] args) {
+			return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+		}
+
+		public static void Click(object o, string handler) {
+			Call(o, handler, null, EventArgs.Empty);
+			Application.DoEvents();
+		}
+	}
+}
