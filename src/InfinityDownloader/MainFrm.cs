@@ -172,9 +172,9 @@ namespace InfinityDownloader
 			var progress = dgv.Columns["Progress"];
 			dgv.Columns.Remove(progress);
 			var col = new DataGridViewProgressColumn();
+			col.DataPropertyName = "Progress";
 			dgv.Columns.Insert(dgv.Columns["Img"].Index, col);
 			col.Name = "Progress";
-			col.DataPropertyName = "Progress";
 			dgv.Columns["Img"].Width = 30;//Magic number....
 		}
 
@@ -469,6 +469,17 @@ namespace InfinityDownloader
 			dgvToDownload.InvalidateCell(row.Cells["Notes"]);
 		}
 
+		private delegate void InvalidateRowDelegate(DataGridViewRow row);
+		private void InvalidateRow(DataGridViewRow row)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new InvalidateRowDelegate(InvalidateRow), row);
+				return;
+			}
+			dgvToDownload.InvalidateRow(row.Index);
+		}
+
 		private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
 			var backWorker = sender as BackgroundDownloader;
@@ -487,11 +498,11 @@ namespace InfinityDownloader
 				return;
 			}
 			mod.State = ModBlock.Status.Downloading;
-			mod.Row.DataGridView.InvalidateCell(mod.Row.Cells["State"]);
+			InvalidateCells(mod.Row);
 			backWorker.HttpLoader.Download();
-			if (mod.State == ModBlock.Status.Done)
+			if (mod.State == ModBlock.Status.Done || mod.State == ModBlock.Status.Error)
 			{
-				mod.Row.DataGridView.InvalidateRow(mod.Row.Index);
+				InvalidateRow(mod.Row);
 				InvalidateCells(mod.Row);
 				FileLog.Log("Done| " + backWorker.ToStr());
 				Process(backWorker);
@@ -514,7 +525,7 @@ namespace InfinityDownloader
 				var dl       = sender as Downloader;
 				dl.Mod.Progress   = e.ProgressPercentage;
 				var row      = dl.Mod.Row;
-				if (dl.Mod._serverFileSize > 0) row.DataGridView.InvalidateRow(row.Index);
+				if (dl.Mod._serverFileSize > 0) InvalidateRow(row);
 			}
 		}
 
@@ -548,6 +559,7 @@ namespace InfinityDownloader
 				{
 					mod.State = ModBlock.Status.Done;
 				}
+				InvalidateRow(mod.Row);
 				InvalidateCells(mod.Row);
 				Process(dl.Worker);
 			}

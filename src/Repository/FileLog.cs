@@ -15,8 +15,10 @@ namespace InfinityDownloader {
 		}
 
 		public void LogMsg(string msg) {
-			_writer.WriteLine("- " + msg);
-			_writer.Flush();
+			lock (this) {
+				_writer.WriteLine("- " + msg);
+				_writer.Flush();
+			}
 		}
 	}
 }

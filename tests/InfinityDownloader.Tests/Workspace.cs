@@ -24,6 +24,8 @@ namespace InfinityDownloader.Tests {
 			using (var fs = File.Create(Path.Combine(Dir, "Links", "Tools.ico"))) {
 				ico.Save(fs);
 			}
+			Directory.CreateDirectory(Path.Combine(Dir, "Misc", "wget"));
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Misc", "wget", "wget.exe"), Path.Combine(Dir, "Misc", "wget", "wget.exe"));
 			Environment.CurrentDirectory = Dir;
 		}
 
@@ -33,6 +35,25 @@ namespace InfinityDownloader.Tests {
 			frm.Show();
 			Application.DoEvents();
 			return frm;
+		}
+
+		// A window with the download list of a custom downloads file holding these lines.
+		public static MainFrm FormWith(params string[] customLines) {
+			var frm = NewForm();
+			File.WriteAllLines(Path.Combine(Dir, "list.txt"), customLines);
+			Call(frm, "OpenToDownloadFile", "list.txt");
+			Application.DoEvents();
+			return frm;
+		}
+
+		public static void PumpUntil(Func<bool> done, int seconds = 30) {
+			var end = DateTime.Now.AddSeconds(seconds);
+			while (!done() && DateTime.Now < end) {
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			Application.DoEvents();
+			Assert.True(done(), "timed out");
 		}
 
 		public static T Get<T>(object o, string name) {
