@@ -203,19 +203,20 @@ namespace InfinityDownloader
 			if (String.IsNullOrEmpty(_lastTextToFind)) return;
 			var needle             = _lastTextToFind.ToUpper();
 			var foundRows          = new List<DataGridViewRow>();
+			var firstDisplayedRow  = dgv.Rows[Math.Min(dgv.FirstDisplayedScrollingRowIndex, dgv.Rows.Count - 1)]; // Mono keeps no FirstDisplayedCell
 			foreach (DataGridViewRow row in dgv.Rows)
 			{
 				var mod = row.DataBoundItem as ModBlock;
 				if (mod.ModName.ToUpper().Contains(needle) || 
 					mod.Link.ToUpper().Contains(needle)    ||
-					row == dgv.FirstDisplayedCell.OwningRow)
+					row == firstDisplayedRow)
 				{
 					foundRows.Add(row);
 				}
 			}
 			if (foundRows.Count == 1)
 			{
-				var mod = dgv.FirstDisplayedCell.OwningRow.DataBoundItem as ModBlock;
+				var mod = firstDisplayedRow.DataBoundItem as ModBlock;
 				if (!mod.ModName.ToUpper().Contains(needle) &&
 					!mod.Link.ToUpper().Contains(needle))
 				{
@@ -223,7 +224,7 @@ namespace InfinityDownloader
 				}
 				return;
 			}
-			var currentIndex = foundRows.IndexOf(dgv.FirstDisplayedCell.OwningRow);
+			var currentIndex = foundRows.IndexOf(firstDisplayedRow);
 			if (currentIndex < foundRows.Count - 1)
 			{
 				dgv.FirstDisplayedScrollingRowIndex = foundRows[currentIndex + 1].Index;
@@ -232,6 +233,7 @@ namespace InfinityDownloader
 			{
 				dgv.FirstDisplayedScrollingRowIndex = foundRows[0].Index;
 			}
+			dgv.CurrentCell = dgv.Rows[dgv.FirstDisplayedScrollingRowIndex].Cells[0]; // Mono scrolls only to the current cell
 		}
 
 		#endregion
