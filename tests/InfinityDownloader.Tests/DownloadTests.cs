@@ -9,10 +9,6 @@ using Xunit;
 
 namespace InfinityDownloader.Tests {
 	public class DownloadTests {
-		static SortableBindingList<ModBlock> Mods(MainFrm frm) {
-			return Workspace.Get<SortableBindingList<ModBlock>>(frm, "_toDownload");
-		}
-
 		static string Downloaded(string name) {
 			return Path.Combine(Workspace.Dir, "download", name);
 		}
@@ -22,7 +18,7 @@ namespace InfinityDownloader.Tests {
 			using (var server = new TestServer()) {
 				var lines = new[] { "H1|" + server.Url + "cd/h1.zip?size=40000&slow=5", "H2|" + server.Url + "cd/h%20two.zip?size=30000&slow=5", "H3|" + server.Url + "cd/h3.zip?size=20000" };
 				var frm = Workspace.FormWith(lines);
-				var mods = Mods(frm);
+				var mods = Workspace.Mods(frm);
 				var btnDownload = Workspace.Get<Button>(frm, "btnDownload");
 				Workspace.Click(frm, "btnDownload_Click");
 				Assert.Equal(new[] { false, false, true }, mods.Select(m => m.State == ModBlock.Status.ToDownload));
@@ -33,7 +29,7 @@ namespace InfinityDownloader.Tests {
 				frm.Close();
 
 				frm = Workspace.FormWith(lines);
-				mods = Mods(frm);
+				mods = Workspace.Mods(frm);
 				Workspace.Click(frm, "btnDownload_Click");
 				Workspace.PumpUntil(() => mods.All(m => m.State == ModBlock.Status.Done));
 				Assert.All(mods, m => Assert.Equal("Already up to date", m.Notes));
@@ -58,7 +54,7 @@ namespace InfinityDownloader.Tests {
 					Workspace.PumpUntil(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } }, 10);
 					var frm = Workspace.FormWith("F|ftp://127.0.0.1:" + port + "/f.zip");
 					Workspace.Click(frm, "btnDownload_Click");
-					Workspace.PumpUntil(() => Mods(frm)[0].State == ModBlock.Status.Done);
+					Workspace.PumpUntil(() => Workspace.Mods(frm)[0].State == ModBlock.Status.Done);
 					Assert.Equal(7000, new FileInfo(Downloaded("f.zip")).Length);
 					frm.Close();
 				}
@@ -72,7 +68,7 @@ namespace InfinityDownloader.Tests {
 		public void FailedServerChecksAreDownloadedByWget() {
 			using (var server = new TestServer()) {
 				var frm = Workspace.FormWith("W404|" + server.Url + "404/w404.zip", "WUa|" + server.Url + "ua/wua.zip", "WPlain|" + server.Url + "plain/wplain.zip");
-				var mods = Mods(frm);
+				var mods = Workspace.Mods(frm);
 				Workspace.Click(frm, "btnDownload_Click");
 				Workspace.PumpUntil(() => mods[1].State == ModBlock.Status.Done && mods[2].State == ModBlock.Status.Done);
 				Assert.Equal(5000, new FileInfo(Path.Combine(Workspace.Dir, "Misc", "wget", "wua.zip")).Length);
@@ -88,7 +84,7 @@ namespace InfinityDownloader.Tests {
 			using (var server = new TestServer()) {
 				var slow = server.Url + "cd/{0}.zip?size=300000&slow=50";
 				var frm = Workspace.FormWith("C1|" + string.Format(slow, "c1"), "C2|" + string.Format(slow, "c2"), "C3|" + string.Format(slow, "c3"), "C4|" + server.Url + "cd/c4.zip");
-				var mods = Mods(frm);
+				var mods = Workspace.Mods(frm);
 				var dgv = Workspace.Get<DataGridView>(frm, "dgvToDownload");
 				Workspace.Click(frm, "btnDownload_Click");
 				Workspace.PumpUntil(() => mods[0].State == ModBlock.Status.Downloading && mods[1].State == ModBlock.Status.Downloading);
@@ -123,7 +119,7 @@ namespace InfinityDownloader.Tests {
 		public void AFileNameLeavingTheDestinationIsRefusedAndTheNextStarts() {
 			using (var server = new TestServer()) {
 				var frm = Workspace.FormWith("E|" + server.Raw("attachment; filename=\"../evil.zip\"", "e.zip"), "N|" + server.Url + "cd/next.zip");
-				var mods = Mods(frm);
+				var mods = Workspace.Mods(frm);
 				Workspace.Get<NumericUpDown>(frm, "numMaxParalleleDownload").Value = 1;
 				Workspace.Click(frm, "btnDownload_Click");
 				Workspace.PumpUntil(() => mods[1].State == ModBlock.Status.Done);
@@ -137,7 +133,7 @@ namespace InfinityDownloader.Tests {
 		[Fact]
 		public void WgetMessagesDriveTheRow() {
 			var frm = Workspace.FormWith("Wm|http://127.0.0.1:9/wm.zip");
-			var mod = Mods(frm)[0];
+			var mod = Workspace.Mods(frm)[0];
 			mod.Row = Workspace.Get<DataGridView>(frm, "dgvToDownload").Rows[0]; // as the server check leaves it
 			var handler = typeof(WGet).GetMethod("proc_ErrorDataReceived", BindingFlags.NonPublic | BindingFlags.Static);
 			var proc = new Process();

@@ -5,10 +5,6 @@ using Xunit;
 
 namespace InfinityDownloader.Tests {
 	public class FileTests {
-		static SortableBindingList<ModBlock> Mods(MainFrm frm) {
-			return Workspace.Get<SortableBindingList<ModBlock>>(frm, "_toDownload");
-		}
-
 		[Fact]
 		public void SearchScrollsToEachMatchRoundAndRound() {
 			var lines = Enumerable.Range(0, 40).Select(i => (i == 15 ? "NeedleMod" : "M" + i) + "|http://h/" + (i == 28 ? "NEEDLE" : "m" + i) + ".zip").ToArray();
@@ -27,7 +23,7 @@ namespace InfinityDownloader.Tests {
 		[Fact]
 		public void CustomFileFillsTheDownloadListAndSavesBack() {
 			var frm = Workspace.FormWith("// comment", "ModA", "", "ModB|http://new/b.zip", "Fresh|http://f/f.zip|./download/sub/", "NoLink", "/ comment", "Tool1");
-			var mods = Mods(frm);
+			var mods = Workspace.Mods(frm);
 			Assert.Equal(new[] { "ModA", "ModB", "Fresh", "Tool1" }, mods.Select(m => m.ModName));
 			Assert.Equal(new[] { "http://a/a.zip", "http://new/b.zip", "http://f/f.zip", "http://t/1.zip" }, mods.Select(m => m.Link));
 			Assert.Equal(new[] { "./download/", "./download/", "./download/sub/", "./download/sub/" }, mods.Select(m => m.DestinationFolder));
@@ -38,7 +34,7 @@ namespace InfinityDownloader.Tests {
 			frm.Close();
 			var again = Workspace.NewForm();
 			Workspace.Call(again, "OpenToDownloadFile", "saved.txt");
-			Assert.Equal(mods.Select(m => m.ModName + m.Link + m.DestinationFolder), Mods(again).Select(m => m.ModName + m.Link + m.DestinationFolder));
+			Assert.Equal(mods.Select(m => m.ModName + m.Link + m.DestinationFolder), Workspace.Mods(again).Select(m => m.ModName + m.Link + m.DestinationFolder));
 			again.Close();
 		}
 

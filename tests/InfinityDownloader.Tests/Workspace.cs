@@ -56,6 +56,10 @@ namespace InfinityDownloader.Tests {
 			Assert.True(done(), "timed out");
 		}
 
+		public static SortableBindingList<ModBlock> Mods(MainFrm frm) {
+			return Get<SortableBindingList<ModBlock>>(frm, "_toDownload");
+		}
+
 		public static T Get<T>(object o, string name) {
 			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
