@@ -37,9 +37,9 @@ namespace InfinityDownloader {
 		[DisplayName("Status")]
 		public Status State { get; set; }
 		[DisplayName("  ")]
-		public Image Img {
+		public Bitmap Img { // Mono makes an image column only for a Bitmap
 			get {
-				return Images.Images[(int)State];
+				return (Bitmap)Images.Images[(int)State];
 			}
 		}
 		
