@@ -24,6 +24,7 @@ namespace InfinityDownloader.Tests {
 			Assert.Equal(new[] { "Mods ( 2 )", "Tools ( 1 )" }, tabs.Select(t => t.Text));
 			Assert.True(tabs[1].ImageIndex >= 0);
 			Assert.Equal(new[] { "ModA", "ModC" }, Names(((Category)tabs[0].Tag).Mods));
+			Assert.IsType<DataGridViewImageColumn>(((Category)tabs[0].Tag).Grid.Columns["Img"]);
 			Assert.Equal(new[] { "ModB" }, Names(Workspace.Get<SortableBindingList<ModBlock>>(frm, "_toDownload")));
 			Assert.Equal("InfinityDownloader v0.05", frm.Text);
 			frm.Close();
