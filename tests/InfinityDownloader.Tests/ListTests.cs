@@ -25,7 +25,7 @@ namespace InfinityDownloader.Tests {
 			Assert.True(tabs[1].ImageIndex >= 0);
 			Assert.Equal(new[] { "ModA", "ModC" }, Names(((Category)tabs[0].Tag).Mods));
 			Assert.IsType<DataGridViewImageColumn>(((Category)tabs[0].Tag).Grid.Columns["Img"]);
-			Assert.Equal(new[] { "ModB" }, Names(Workspace.Get<SortableBindingList<ModBlock>>(frm, "_toDownload")));
+			Assert.Equal(new[] { "ModB" }, Names(Workspace.Mods(frm)));
 			Assert.Equal("InfinityDownloader v0.05", frm.Text);
 			frm.Close();
 		}
@@ -34,7 +34,7 @@ namespace InfinityDownloader.Tests {
 		public void SelectedModsMoveToTheDownloadListAndBack() {
 			var frm = Workspace.NewForm();
 			var category = (Category)Workspace.Get<TabControl>(frm, "tabControl1").TabPages[0].Tag;
-			var toDownload = Workspace.Get<SortableBindingList<ModBlock>>(frm, "_toDownload");
+			var toDownload = Workspace.Mods(frm);
 			var dgvToDownload = Workspace.Get<DataGridView>(frm, "dgvToDownload");
 
 			category.Grid.ClearSelection();
@@ -65,7 +65,7 @@ namespace InfinityDownloader.Tests {
 		public void ArrowsMoveTheSelectedDownloadAndStopAtTheEnds() {
 			var frm = Workspace.NewForm();
 			var category = (Category)Workspace.Get<TabControl>(frm, "tabControl1").TabPages[0].Tag;
-			var toDownload = Workspace.Get<SortableBindingList<ModBlock>>(frm, "_toDownload");
+			var toDownload = Workspace.Mods(frm);
 			var dgv = Workspace.Get<DataGridView>(frm, "dgvToDownload");
 			category.Grid.SelectAll();
 			Workspace.Click(frm, "btnToDownload_Click");
