@@ -8,11 +8,12 @@ namespace InfinityDownloader {
 		public ModBlock Mod;
 
 		public void GetServerData() {
-			WebRequest webRequest = WebRequest.Create(Mod.Link);
+			WebRequest webRequest = null;
 			WebResponse webResponse = null;
 			
 			try {
 				try {
+					webRequest = WebRequest.Create(Mod.Link);
 					webResponse = webRequest.GetResponse();
 
 					Uri link = new Uri(Mod.Link);
@@ -23,9 +24,9 @@ namespace InfinityDownloader {
 						string s = (webResponse as FtpWebResponse).StatusDescription;
 						int i = s.ToLower().IndexOf(" (");
 						int j = s.ToLower().IndexOf(" bytes");
-						string b = s.Substring(i + 2, j - i - 2);
+						string b = i >= 0 && j > i ? s.Substring(i + 2, j - i - 2) : string.Empty;
 						Mod.State = ModBlock.Status.ToDownload;
-						Mod._serverFileSize = 0;
+						long.TryParse(b, out Mod._serverFileSize);
 					}
 					else {
 						bool exists = false;
@@ -111,13 +112,13 @@ namespace InfinityDownloader {
 			}
 
 			try {
-				string fileName = Mod.DestinationFolder.Trim('/') + '/' + Mod.ServerFileName;
+				string fileName = Mod.DestinationFolder.TrimEnd('/') + '/' + Mod.ServerFileName;
 				if (Mod.IsFtp) {
 					string ftpFileName = Path.GetFileName(Mod.Link);
-					fileName = Mod.DestinationFolder.Trim('/') + '/' + ftpFileName;
+					fileName = Mod.DestinationFolder.TrimEnd('/') + '/' + ftpFileName;
 				}
 
-				string baseFolder = Path.GetFullPath(Mod.DestinationFolder.Trim('/') + '/');
+				string baseFolder = Path.GetFullPath(Mod.DestinationFolder.TrimEnd('/') + '/');
 				if (!Path.GetFullPath(fileName).StartsWith(baseFolder, StringComparison.OrdinalIgnoreCase)) {
 					Mod.State = ModBlock.Status.Error;
 					Mod.Notes = "Invalid file name: " + Mod.ServerFileName;

@@ -7,12 +7,13 @@ namespace InfinityDownloader {
 		private const string MOD_LINK_FILE = "./DownloadLinks.txt";
 		private const string DEFAULT_DESTINATION_FOLDER = "./download/";
 
-		public string DefaultDestinationFolder;
+		public string DefaultDestinationFolder = DEFAULT_DESTINATION_FOLDER;
 		public string DefaultCustomFile;
 
 		public int DefaultSimultaneousDownload = 2;
 
 		private ConfigIni() {
+			if (!File.Exists("./Config.ini")) return;
 			using (StreamReader sr = new StreamReader("./Config.ini")) {
 				string line = sr.ReadLine();
 				while (line != null) {
@@ -33,8 +34,9 @@ namespace InfinityDownloader {
 					}
 					else if (lowerLine.StartsWith("#simultaneous downloads=")) {
 						string[] parts = line.Split('=');
-						if (parts.Length > 1) {
-							DefaultSimultaneousDownload = Convert.ToInt32(parts[1].Trim());
+						int count;
+						if (parts.Length > 1 && int.TryParse(parts[1].Trim(), out count)) {
+							DefaultSimultaneousDownload = count;
 						}
 					}
 					

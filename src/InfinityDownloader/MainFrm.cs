@@ -200,7 +200,7 @@ namespace InfinityDownloader
 		private void FindIn(DataGridView dgv, string toFind)
 		{
 			_lastTextToFind = toFind;
-			if (String.IsNullOrEmpty(_lastTextToFind)) return;
+			if (String.IsNullOrEmpty(_lastTextToFind) || dgv.Rows.Count == 0) return;
 			var needle             = _lastTextToFind.ToUpper();
 			var foundRows          = new List<DataGridViewRow>();
 			var firstDisplayedRow  = dgv.Rows[Math.Min(dgv.FirstDisplayedScrollingRowIndex, dgv.Rows.Count - 1)]; // Mono keeps no FirstDisplayedCell
@@ -419,7 +419,7 @@ namespace InfinityDownloader
 				if (modBlock == null)
 				{
 					FileLog.Log("Process: No more mod to download");
-					EnableGui();
+					if (_workers.Count == 0) EnableGui();
 					return;
 				}
 				if (_workers.Count >= numMaxParalleleDownload.Value)
@@ -541,10 +541,15 @@ namespace InfinityDownloader
 				{
 					mod.State = ModBlock.Status.Cancelled;
 				}
+				else if (e.Error != null)
+				{
+					mod.State = ModBlock.Status.WebClientError;
+					mod.Notes = e.Error.Message;
+				}
 				else if (mod.IsFtp)
 				{
 					var fileName = Path.GetFileName(mod.Link);
-					var fullName = mod.DestinationFolder.Trim('/') + '/' + fileName;
+					var fullName = mod.DestinationFolder.TrimEnd('/') + '/' + fileName;
 					var f        = new FileInfo(fullName);
 					var size     = f.Exists ? f.Length : 0;
 					if (size <= 0)
@@ -678,6 +683,10 @@ namespace InfinityDownloader
 			var path                     = mod.Link;
 			var fileName                 = Path.GetFileName(path);
 			backWorker.Wget.Start(path, fileName);
+			if (mod.State == ModBlock.Status.Done) return;
+			if (mod.State != ModBlock.Status.Cancelled) mod.State = ModBlock.Status.Error; // wget ended without "saved ["
+			InvalidateCells(mod.Row);
+			Process(backWorker);
 		}
 
 		public delegate void WgetFeedbackDelegate(ModBlock mod);

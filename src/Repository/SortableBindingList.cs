@@ -4,8 +4,21 @@ using System.ComponentModel;
 
 namespace InfinityDownloader {
 	public class SortableBindingList<T> : BindingList<T> {
+		private bool _isSorted;
+		private PropertyDescriptor _sortProperty;
+		private ListSortDirection _sortDirection;
+
 		protected override bool SupportsSortingCore {
 			get { return true; }
+		}
+		protected override bool IsSortedCore {
+			get { return _isSorted; }
+		}
+		protected override PropertyDescriptor SortPropertyCore {
+			get { return _sortProperty; }
+		}
+		protected override ListSortDirection SortDirectionCore {
+			get { return _sortDirection; }
 		}
 		protected override void ApplySortCore(PropertyDescriptor property, ListSortDirection direction) {
 			List<T> items = this.Items as List<T>;
@@ -19,6 +32,10 @@ namespace InfinityDownloader {
 						else
 							return 0;
 				});
+				_sortProperty = property;
+				_sortDirection = direction;
+				_isSorted = true;
+				OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
 			}
 		}
 	}

@@ -52,10 +52,14 @@ namespace InfinityDownloader.Tests {
 			using (var ftpd = Process.Start(new ProcessStartInfo("vsftpd", conf) { UseShellExecute = false })) {
 				try {
 					Workspace.PumpUntil(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } }, 10);
-					var frm = Workspace.FormWith("F|ftp://127.0.0.1:" + port + "/f.zip");
+					var frm = Workspace.FormWith("F|ftp://127.0.0.1:" + port + "/f.zip|" + Path.Combine(Workspace.Dir, "download") + "/");
+					var btnDownload = Workspace.Get<Button>(frm, "btnDownload");
 					Workspace.Click(frm, "btnDownload_Click");
-					Workspace.PumpUntil(() => Workspace.Mods(frm)[0].State == ModBlock.Status.Done);
+					Assert.False(btnDownload.Enabled); // one mod, two slots: the idle slot gives nothing back
+					Workspace.PumpUntil(() => Workspace.Mods(frm)[0].State == ModBlock.Status.Done && btnDownload.Enabled);
 					Assert.Equal(7000, new FileInfo(Downloaded("f.zip")).Length);
+					Assert.Equal(7000, Workspace.Mods(frm)[0]._serverFileSize);
+					Assert.False(File.Exists(Path.Combine(Workspace.Dir, "Misc", "wget", "f.zip"))); // no "Ftp failed" and wget
 					frm.Close();
 				}
 				finally {
@@ -67,10 +71,12 @@ namespace InfinityDownloader.Tests {
 		[Fact]
 		public void FailedServerChecksAreDownloadedByWget() {
 			using (var server = new TestServer()) {
-				var frm = Workspace.FormWith("W404|" + server.Url + "404/w404.zip", "WUa|" + server.Url + "ua/wua.zip", "WPlain|" + server.Url + "plain/wplain.zip");
+				var frm = Workspace.FormWith("W404|" + server.Url + "404/w404.zip", "WUa|" + server.Url + "ua/wua.zip", "WPlain|" + server.Url + "plain/wplain.zip",
+					"WNoScheme|" + server.Url.Substring(7) + "cd/wnoscheme.zip", "WNoDir|" + server.Url + "cd/wnodir.zip|./nodir/");
 				var mods = Workspace.Mods(frm);
 				Workspace.Click(frm, "btnDownload_Click");
-				Workspace.PumpUntil(() => mods[1].State == ModBlock.Status.Done && mods[2].State == ModBlock.Status.Done);
+				Workspace.PumpUntil(() => mods.Skip(1).All(m => m.State == ModBlock.Status.Done) && mods[0].State == ModBlock.Status.Error && Workspace.Get<Button>(frm, "btnDownload").Enabled);
+				Assert.True(File.Exists(Path.Combine(Workspace.Dir, "Misc", "wget", "wnodir.zip")));
 				Assert.Equal(5000, new FileInfo(Path.Combine(Workspace.Dir, "Misc", "wget", "wua.zip")).Length);
 				Assert.Equal(5000, mods[1]._serverFileSize);
 				Assert.True(File.Exists(Path.Combine(Workspace.Dir, "Misc", "wget", "wplain.zip")));
@@ -146,12 +152,13 @@ namespace InfinityDownloader.Tests {
 			Assert.Equal(ModBlock.Status.Connection, mod.State);
 			say("Length: unspecified [application/zip]");
 			Assert.Equal(0, mod._serverFileSize);
-			say("Length: 12345 (12K) [application/zip]");
-			Assert.Equal(12345, mod._serverFileSize);
+			say("--2026-12-11 10:00:00--  http://127.0.0.1:9/w%20m.zip");
+			say("Length: 3221225472 (3.0G) [application/zip]");
+			Assert.Equal(3221225472, mod._serverFileSize);
 			say("     0K .......... .......... .......... 50%  1.2M 0s");
 			Assert.Equal(ModBlock.Status.Downloading, mod.State);
 			Assert.Equal(50, mod.Progress);
-			say("2026-12-11 10:00:00 (1.2 MB/s) - './Misc/wget/wm.zip' saved [12345/12345]");
+			say("2026-12-11 10:00:00 (1.2 MB/s) - './Misc/wget/w%20m.zip' saved [3221225472/3221225472]");
 			Assert.Equal(ModBlock.Status.Done, mod.State);
 			ObjectRepository._Attachs.Remove(proc);
 			frm.Close();

@@ -10,6 +10,9 @@ namespace InfinityDownloader.Tests {
 			var lines = Enumerable.Range(0, 40).Select(i => (i == 15 ? "NeedleMod" : "M" + i) + "|http://h/" + (i == 28 ? "NEEDLE" : "m" + i) + ".zip").ToArray();
 			var frm = Workspace.FormWith(lines);
 			var dgv = Workspace.Get<DataGridView>(frm, "dgvToDownload");
+			var empty = Workspace.FormWith();
+			Workspace.Call(empty, "FindIn", Workspace.Get<DataGridView>(empty, "dgvToDownload"), "needle");
+			empty.Close();
 			Workspace.Call(frm, "FindIn", dgv, null);
 			Assert.Equal(0, dgv.CurrentCell.RowIndex);
 			foreach (int expected in new[] { 15, 28, 15 }) {

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -23,11 +25,28 @@ namespace InfinityDownloader.Tests {
 			var tabs = Workspace.Get<TabControl>(frm, "tabControl1").TabPages.Cast<TabPage>().ToList();
 			Assert.Equal(new[] { "Mods ( 2 )", "Tools ( 1 )" }, tabs.Select(t => t.Text));
 			Assert.True(tabs[1].ImageIndex >= 0);
-			Assert.Equal(new[] { "ModA", "ModC" }, Names(((Category)tabs[0].Tag).Mods));
-			Assert.IsType<DataGridViewImageColumn>(((Category)tabs[0].Tag).Grid.Columns["Img"]);
+			var category = (Category)tabs[0].Tag;
+			Assert.Equal(new[] { "ModA", "ModC" }, Names(category.Mods));
+			Assert.IsType<DataGridViewImageColumn>(category.Grid.Columns["Img"]);
+			var reset = false;
+			category.Mods.ListChanged += (s, e) => reset |= e.ListChangedType == ListChangedType.Reset;
+			category.Grid.Sort(category.Grid.Columns["ModName"], ListSortDirection.Descending); // a click on the header
+			Assert.True(reset);
+			Assert.Equal(ListSortDirection.Descending, ((IBindingList)category.Mods).SortDirection);
+			Assert.Equal("ModC", ((ModBlock)category.Grid.Rows[0].DataBoundItem).ModName);
 			Assert.Equal(new[] { "ModB" }, Names(Workspace.Mods(frm)));
 			Assert.Equal("InfinityDownloader v0.05", frm.Text);
 			frm.Close();
+
+			Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Workspace.Dir, "noconfig")).FullName;
+			try {
+				Assert.Equal("./download/", ((ConfigIni)Activator.CreateInstance(typeof(ConfigIni), true)).DefaultDestinationFolder);
+				File.WriteAllText("Config.ini", "#Simultaneous downloads=two\n");
+				Assert.Equal(2, ((ConfigIni)Activator.CreateInstance(typeof(ConfigIni), true)).DefaultSimultaneousDownload);
+			}
+			finally {
+				Environment.CurrentDirectory = Workspace.Dir;
+			}
 		}
 
 		[Fact]

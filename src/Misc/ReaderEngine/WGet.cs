@@ -63,9 +63,9 @@ namespace InfinityDownloader {
 
 			ModBlock mod = ObjectRepository._Attachs[sender as Process];
 			int p = e.Data.IndexOf('%');
-			if (p > 0) {
-				string d = e.Data.Substring(p - 5, 5).Trim().Trim('.');
-				int x = Convert.ToInt32(d);
+			string d = p > 0 ? e.Data.Substring(Math.Max(p - 5, 0), Math.Min(p, 5)).Trim().Trim('.') : string.Empty;
+			int x;
+			if (int.TryParse(d, out x)) {
 				mod.Progress = x;
 				mod.State = ModBlock.Status.Downloading;
 				ObjectRepository.MainForm.WgetFeedback(mod);
@@ -93,7 +93,7 @@ namespace InfinityDownloader {
 					}
 				}
 
-				mod._serverFileSize = Convert.ToInt32(val2);
+				mod._serverFileSize = Convert.ToInt64(val2);
 				mod.Notes = e.Data;
 				ObjectRepository.MainForm.WgetFeedback(mod);
 			} //if
