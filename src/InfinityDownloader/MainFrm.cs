@@ -20,7 +20,7 @@ namespace InfinityDownloader
 		private SortableBindingList<ModBlock> _toDownload = new SortableBindingList<ModBlock>();
 		private bool _cancelAll;
 		private IList<BackgroundDownloader>   _workers    = new List<BackgroundDownloader>();
-		private DataGridViewCellStyle        _dataGridViewCellStyle3 = new DataGridViewCellStyle { BackColor = Color.Cornsilk };
+		private DataGridViewCellStyle        _alternatingRowsStyle = new DataGridViewCellStyle { BackColor = Color.Cornsilk };
 		private bool                         _working;
 		#endregion
 
@@ -131,7 +131,7 @@ namespace InfinityDownloader
 				category.Grid.AllowUserToDeleteRows             = false;
 				category.Grid.AllowUserToOrderColumns           = true;
 				category.Grid.AllowUserToResizeRows             = false;
-				category.Grid.AlternatingRowsDefaultCellStyle   = _dataGridViewCellStyle3;
+				category.Grid.AlternatingRowsDefaultCellStyle   = _alternatingRowsStyle;
 				category.Grid.ColumnHeadersHeightSizeMode       = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
 				category.Grid.Dock                              = DockStyle.Fill;
 				category.Grid.EditMode                          = DataGridViewEditMode.EditProgrammatically;
