@@ -15,7 +15,6 @@ namespace InfinityDownloader {
 			myProcessStartInfo.FileName = "./Misc/wget/wget.exe";
 			myProcessStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 			myProcessStartInfo.Arguments = " -O " + QuoteArgument("./Misc/wget/" + target) + " " + QuoteArgument(url);
-			myProcessStartInfo.RedirectStandardOutput = true;
 
 			try {
 				using (Process myProcess = new Process()) {
@@ -57,10 +56,6 @@ namespace InfinityDownloader {
 				return;
 			}
 
-			if (string.IsNullOrEmpty(e.Data)) {
-				return;
-			}
-
 			ModBlock mod = ObjectRepository._Attachs[sender as Process];
 			int p = e.Data.IndexOf('%');
 			string d = p > 0 ? e.Data.Substring(Math.Max(p - 5, 0), Math.Min(p, 5)).Trim().Trim('.') : string.Empty;
@@ -86,14 +81,14 @@ namespace InfinityDownloader {
 				}
 
 				string val = e.Data.Substring(cutFrom, cutTo - cutFrom);
-				string val2 = string.Empty;
+				string digits = string.Empty;
 				foreach (char c in val) {
 					if (char.IsDigit(c)) { 
-						val2 += c;
+						digits += c;
 					}
 				}
 
-				mod._serverFileSize = Convert.ToInt64(val2);
+				mod._serverFileSize = Convert.ToInt64(digits);
 				mod.Notes = e.Data;
 				ObjectRepository.MainForm.WgetFeedback(mod);
 			} //if
