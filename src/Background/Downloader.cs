@@ -16,8 +16,6 @@ namespace InfinityDownloader {
 					webRequest = WebRequest.Create(Mod.Link);
 					webResponse = webRequest.GetResponse();
 
-					Uri link = new Uri(Mod.Link);
-
 					Mod._serverFileSize = webResponse.ContentLength;
 
 					if (Mod.IsFtp) {
