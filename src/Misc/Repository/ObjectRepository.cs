@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 
@@ -5,7 +6,7 @@ using System.Windows.Forms;
 
 namespace InfinityDownloader {
 	public class ObjectRepository {
-		public static IDictionary<Process, ModBlock> _Attachs = new Dictionary<Process, ModBlock>();
+		public static IDictionary<Process, ModBlock> _Attachs = new ConcurrentDictionary<Process, ModBlock>();
 
 		public static MainFrm MainForm;
 
